@@ -1,0 +1,28 @@
+using System;
+using SQLite;
+using VKalkulator.WeitereApps;
+
+namespace VKalkulator.Droid
+{
+    public class SQLite : ISQLite
+    {        
+        /// <summary>
+        /// The dbname parameter is passed on but GetLocation ignores it, so every connection opens
+        /// the same file.
+        /// </summary>
+        public SQLiteConnection GetConnection(string dbname = null)
+        {
+            var dbLocation = GetLocation(dbname);
+
+            var conn = new SQLiteConnection(dbLocation, true);
+            return conn;
+        }
+
+        public string GetLocation(string dbname = null)
+        {
+            // MyDocuments on Android is the app's private files folder.
+            var path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            return System.IO.Path.Combine(path, "Fragenkatalog.db");
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.ComponentModel;
+using SQLite;
+
+namespace VKalkulator.Models
+{
+    public class MItem : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        [PrimaryKey]
+        [Unique]
+        public int Id
+        {
+            get { return id; }
+            set { id = value; }
+        }
+        public double Ergebnis
+        {
+            get {return ergebnis; }
+            set
+            {
+                ergebnis = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Ergebnis"));
+            }
+        }
+        public string Menge
+        {
+            get { return menge; }
+            set 
+            {
+                menge = value;
+                BerechneM();
+            }
+        }
+        public string Verhältnis
+        {
+            get { return verhältnis; }
+            set
+            {
+                verhältnis = value;
+                BerechneM();
+            }
+        }
+        public string MErgebnis
+        {
+            get { return replacePoint(mErgebnis); }
+            set
+            {
+                mErgebnis = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("MErgebnis"));
+            }
+        }
+        public string replacePoint(string stringWithPoint)
+        {
+            string copyString = stringWithPoint.Replace(".", ",");
+            return copyString;
+        }
+        public string Datum
+        {
+            get { return datum; }
+            set
+            {
+                datum = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Datum"));
+            }
+        }
+        public string Milliliter
+        {
+            get { return milliliter; }
+            set
+            {
+                milliliter = value; 
+                // Recomputing before the own notification means listeners see MErgebnis change
+                // before Milliliter.
+                BerechneM();
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Milliliter"));
+            }
+        }
+
+        int w = 0;
+        string mErgebnis = "Öl in ";
+        int id;
+        double ergebnis;
+        string menge;
+        string verhältnis;
+        string datum;
+        string milliliter = "l";
+
+        /// <summary>
+        /// Like the fuel calculation, the first call only increments w; since Menge, Verhältnis and
+        /// Milliliter all call here, any one of them can use up that first call.
+        /// </summary>
+        private void BerechneM()
+        {
+            if (w > 0)
+            {
+                double Km;
+                double.TryParse(Verhältnis, out Km);
+                double Li;
+                double.TryParse(Menge, out Li);
+                // Zero, negative or unparseable amount or ratio resets MErgebnis to the "Öl in "
+                // placeholder.
+                if (Km > 0 && Li > 0)
+                {
+                    double Accuracy = 0;
+                    // Only the exact text "ml" selects millilitres; anything else, including the
+                    // default "l", gives litres.
+                    if (string.Equals(Milliliter, "ml"))
+                    {
+                        // Oil for a mix: 5 of fuel at ratio 50 gives 5 / 50 = 0.1 litres, or 0.1 *
+                        // 1000 = 100 millilitres.
+                        Accuracy = Convert.ToDouble(Menge) / Convert.ToDouble(Verhältnis) * 1000;
+                    }
+                    else
+                    {
+                        Accuracy = Convert.ToDouble(Menge) / Convert.ToDouble(Verhältnis);
+                    }
+                    Accuracy = Math.Round(Accuracy, 2);
+                    MErgebnis = Accuracy.ToString();
+                    DateTime myTime = DateTime.Now;
+                    var culture = System.Globalization.CultureInfo.InvariantCulture;
+                    string testZeit = myTime.ToString("dd.M.yyyy HH:mm", culture);
+                    Datum = testZeit;
+                }
+                else
+                {
+                    MErgebnis = "Öl in ";
+                }
+            }
+            w++;
+        }
+    }
+}
