@@ -42,7 +42,7 @@ namespace VKalkulator
         /// <summary>
         /// routs user back to main window
         /// </summary>
-        public void BackButtonClicked()
+        public void BackButtonClicked(object sender, EventArgs e)
         {
             // Assumes the page was pushed modally; a plain push would not be popped by this call.
             Navigation.PopModalAsync();

@@ -10,6 +10,7 @@ using VKalkulator.WeitereApps;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
+[assembly: Xamarin.Forms.Dependency(typeof(VKalkulator.Droid.FileHandler))]
 namespace VKalkulator.Droid
 {
     public class FileHandler : IFileHandler

@@ -3,6 +3,7 @@ using Android.Graphics;
 using Android.Runtime;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using VKalkulator;
 using Color = Xamarin.Forms.Color;
 
 [assembly: ExportRenderer(typeof(GradientColorStack), typeof(VKalkulator.Droid.GradientColorStackRenderer))]

@@ -3,6 +3,7 @@ using Java.Net;
 using ModernHttpClient;
 using VKalkulator.WeitereApps;
 
+[assembly: Xamarin.Forms.Dependency(typeof(VKalkulator.Droid.HttpClientHandler))]
 namespace VKalkulator.Droid
 {
     public class HttpClientHandler : IHttpClientHandler

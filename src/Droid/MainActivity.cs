@@ -31,6 +31,7 @@ namespace VKalkulator.Droid
             ToolbarResource = Resource.Layout.Toolbar;
 
             base.OnCreate(bundle);
+            Context = this;
 
             // Forms must be initialised before any renderer or LoadApplication runs.
             Xamarin.Forms.Forms.Init(this, bundle);

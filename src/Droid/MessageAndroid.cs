@@ -2,6 +2,7 @@ using Android.App;
 using Android.Widget;
 using VKalkulator.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(VKalkulator.Droid.MessageAndroid))]
 namespace VKalkulator.Droid
 {
     /// <summary>

@@ -29,7 +29,7 @@ namespace VKalkulator.Droid
         protected override void OnDraw(Android.Graphics.Canvas canvas)
         {
             paint.Color = ((MyBoxView)this.Element).BoxColor.ToAndroid();
-            canvas.DrawRect(new Rect(0, 0, 100, 100), paint);
+            canvas.DrawRect(new Android.Graphics.Rect(0, 0, 100, 100), paint);
             base.OnDraw(canvas);
         }
     }

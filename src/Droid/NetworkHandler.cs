@@ -3,6 +3,7 @@ using Android.Net.Wifi;
 using Android.Net;
 using VKalkulator.WeitereApps;
 
+[assembly: Xamarin.Forms.Dependency(typeof(VKalkulator.Droid.NetworkHandler))]
 namespace VKalkulator.Droid
 {
     public class NetworkHandler : INetworkHandler

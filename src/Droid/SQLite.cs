@@ -2,6 +2,7 @@ using System;
 using SQLite;
 using VKalkulator.WeitereApps;
 
+[assembly: Xamarin.Forms.Dependency(typeof(VKalkulator.Droid.SQLite))]
 namespace VKalkulator.Droid
 {
     public class SQLite : ISQLite

@@ -5,6 +5,11 @@ namespace VKalkulator.ImpressumFiles
 {
     public class LanguageHandler : ILanguageHandler
     {
+        public string Translate(string key)
+        {
+            return TranslateFromBbCode(key);
+        }
+
         public string TranslateFromBbCode(string bbCode)
         {
             var tag = GetLanguageTag();

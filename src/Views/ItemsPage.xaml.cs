@@ -145,7 +145,7 @@ namespace VKalkulator.Views
             // Zero was already rejected above, so the range checks below only see non-zero values.
             // The upper limits are tested before the sign, so a negative value falls through to
             // the negative messages.
-            if (amount > 2000.00)
+            else if (amount > 2000.00)
             {
                 result = false;
                 ShowMessage(MaximalwertMengeZuGroß);

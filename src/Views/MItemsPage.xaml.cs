@@ -44,12 +44,12 @@ namespace VKalkulator.Views
             BindingContext = viewModel = new MItemsViewModel();
         }
 
-        public void FocusEntryTankmenge()
+        public void FocusEntryTankmenge(object sender, EventArgs e)
         {
             EingabeFeldTankmenge.Focus();
         }
 
-        public void FocusEntryMischverhältnis()
+        public void FocusEntryMischverhältnis(object sender, EventArgs e)
         {
             EingabeFeldMischverhältnis.Focus();
         }

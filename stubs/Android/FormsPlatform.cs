@@ -1,0 +1,364 @@
+// Stand-in for Xamarin.Forms' Android platform (Xamarin.Forms.Platform.Android): it shows the app's
+// pages as the platform would, on a 360 x 640 screen, without a device.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+
+namespace Xamarin.Forms
+{
+    public static class Forms
+    {
+        private static bool alertsAnswered;
+
+        /// <summary>
+        /// The activity given to Init.
+        /// </summary>
+        public static global::Android.Content.Context Context { get; private set; }
+
+        /// <summary>
+        /// The button the next alerts are answered with: accept (true) unless a test sets it.
+        /// </summary>
+        public static bool AlertAnswer { get; set; } = true;
+
+        /// <summary>
+        /// The last alert shown: title and message.
+        /// </summary>
+        public static string LastAlert { get; private set; }
+
+        public static void Init(global::Android.Content.Context activity, global::Android.OS.Bundle bundle)
+        {
+            Context = activity;
+            Device.PlatformServices = new AndroidPlatformServices();
+            Device.Info = new AndroidDeviceInfo();
+            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+
+            if (!alertsAnswered)
+            {
+                alertsAnswered = true;
+                MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Forms), Page.AlertSignalName, (page, args) =>
+                {
+                    LastAlert = args.Title + ": " + args.Message;
+                    Console.WriteLine("Alert: " + LastAlert);
+                    args.SetResult(AlertAnswer);
+                });
+            }
+        }
+
+        class SystemResourcesProvider : ISystemResourcesProvider
+        {
+            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+        }
+    }
+
+    /// <summary>
+    /// Registers a renderer for an element type; the platform's Registrar finds it.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : HandlerAttribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) : base(handler, target) { }
+    }
+
+    class AndroidDeviceInfo : DeviceInfo
+    {
+        public override Size PixelScreenSize => new Size(Platform.Android.Platform.ScreenWidth * ScalingFactor, Platform.Android.Platform.ScreenHeight * ScalingFactor);
+        public override Size ScaledScreenSize => new Size(Platform.Android.Platform.ScreenWidth, Platform.Android.Platform.ScreenHeight);
+        public override double ScalingFactor => Forms.Context.Resources.DisplayMetrics.Density;
+    }
+
+    class AndroidPlatformServices : IPlatformServices
+    {
+        public bool IsInvokeRequired => false;
+        public string RuntimePlatform => Device.Android;
+        public OSAppTheme RequestedTheme => OSAppTheme.Light;
+
+        public void BeginInvokeOnMainThread(Action action) => action();
+
+        public Ticker CreateTicker() => new StandInTicker();
+
+        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+        public string GetHash(string input) => GetMD5Hash(input);
+
+        public string GetMD5Hash(string input) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();
+
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+        {
+            switch (size)
+            {
+                case NamedSize.Micro: return 10;
+                case NamedSize.Small: return 12;
+                case NamedSize.Medium: return 16;
+                case NamedSize.Large: return 20;
+                default: return 14;
+            }
+        }
+
+        public Color GetNamedColor(string name) => Color.Default;
+
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new System.Net.Http.HttpClient().GetStreamAsync(uri, cancellationToken);
+
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+
+        /// <summary>
+        /// Prints the address and keeps it.
+        /// </summary>
+        public void OpenUriAction(Uri uri)
+        {
+            Platform.Android.Platform.OpenedUris.Add(uri);
+            Console.WriteLine("open " + uri);
+        }
+
+        public void StartTimer(TimeSpan interval, Func<bool> callback)
+        {
+            Timer timer = null;
+            timer = new Timer(_ => { if (!callback()) timer.Dispose(); }, null, interval, interval);
+        }
+
+        public void QuitApplication() { }
+
+        /// <summary>
+        /// Every native view asks for a line of 40 units, at most 100 wide.
+        /// </summary>
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) =>
+            new SizeRequest(new Size(Math.Min(widthConstraint, 100), 40));
+
+        class StandInTicker : Ticker
+        {
+            protected override void EnableTimer() { }
+            protected override void DisableTimer() { }
+        }
+    }
+}
+
+namespace Xamarin.Forms.Platform.Android.AppCompat
+{
+    internal static class StandIn { }
+}
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+        {
+            OldElement = oldElement;
+            NewElement = newElement;
+        }
+
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    public static class ColorExtensions
+    {
+        public static global::Android.Graphics.Color ToAndroid(this Color self) =>
+            new global::Android.Graphics.Color((int)(self.R * 255), (int)(self.G * 255), (int)(self.B * 255), (int)(self.A * 255));
+    }
+
+    public interface IVisualElementRenderer
+    {
+        VisualElement Element { get; }
+        global::Android.Views.View View { get; }
+        void SetElement(VisualElement element);
+    }
+
+    public class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer where TElement : VisualElement
+    {
+        public VisualElementRenderer(global::Android.Content.Context context) : base(context) { }
+
+        public TElement Element { get; private set; }
+        VisualElement IVisualElementRenderer.Element => Element;
+        global::Android.Views.View IVisualElementRenderer.View => this;
+
+        public void SetElement(VisualElement element)
+        {
+            var oldElement = Element;
+            Element = (TElement)element;
+            OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, Element));
+        }
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
+    }
+
+    public class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : global::Android.Views.View
+    {
+        public ViewRenderer(global::Android.Content.Context context) : base(context) { }
+
+        public TNativeView Control { get; private set; }
+
+        protected void SetNativeControl(TNativeView control)
+        {
+            Control = control;
+            AddView(control);
+        }
+    }
+
+    public class ViewRenderer : ViewRenderer<View, global::Android.Views.View>
+    {
+        public ViewRenderer(global::Android.Content.Context context) : base(context) { }
+    }
+
+    public class BoxRenderer : VisualElementRenderer<BoxView>
+    {
+        public BoxRenderer(global::Android.Content.Context context) : base(context) { }
+    }
+
+    public class FormsAppCompatActivity : global::Android.App.Activity
+    {
+        public static int TabLayoutResource { get; set; }
+        public static int ToolbarResource { get; set; }
+
+        /// <summary>
+        /// Shows the app's main page and takes its modal navigation.
+        /// </summary>
+        protected void LoadApplication(Application application)
+        {
+            Platform.Renderers.Clear();
+            application.NavigationProxy.Inner = new ModalNavigation(application);
+            Platform.Show(application.MainPage);
+            application.SendStart();
+            application.MainPage.SendAppearing();
+        }
+    }
+
+    /// <summary>
+    /// The modal stack above the main page: a pushed page is shown and appears, a popped one
+    /// disappears and the page below is back.
+    /// </summary>
+    class ModalNavigation : NavigationProxy
+    {
+        private readonly Application application;
+        private readonly List<Page> modalStack = new List<Page>();
+
+        public ModalNavigation(Application application) { this.application = application; }
+
+        protected override IReadOnlyList<Page> GetModalStack() => modalStack;
+
+        protected override Task OnPushModal(Page modal, bool animated)
+        {
+            modalStack.Add(modal);
+            modal.Parent = application;
+            Platform.Show(modal);
+            modal.SendAppearing();
+            return Task.CompletedTask;
+        }
+
+        protected override Task<Page> OnPopModal(bool animated)
+        {
+            var modal = modalStack.Last();
+            modalStack.Remove(modal);
+            modal.SendDisappearing();
+            return Task.FromResult(modal);
+        }
+    }
+
+    public static class Platform
+    {
+        public const double ScreenWidth = 360;
+        public const double ScreenHeight = 640;
+
+        internal static readonly Dictionary<VisualElement, IVisualElementRenderer> Renderers = new Dictionary<VisualElement, IVisualElementRenderer>();
+
+        /// <summary>
+        /// The addresses opened with Device.OpenUri.
+        /// </summary>
+        public static List<Uri> OpenedUris { get; } = new List<Uri>();
+
+        /// <summary>
+        /// The page shown on top: the last modal page, else the main page.
+        /// </summary>
+        public static Page CurrentPage => Application.Current.NavigationProxy.ModalStack.LastOrDefault() ?? Application.Current.MainPage;
+
+        public static IVisualElementRenderer GetRenderer(VisualElement element) =>
+            Renderers.TryGetValue(element, out var renderer) ? renderer : null;
+
+        /// <summary>
+        /// Makes the page and all its elements, also those added later, platform-enabled, lays
+        /// it out on the screen and draws the elements that have a registered renderer.
+        /// </summary>
+        internal static void Show(Page page)
+        {
+            Enable(page);
+            page.DescendantAdded += (sender, e) => Enable(e.Element);
+            page.Layout(new Rectangle(0, 0, ScreenWidth, ScreenHeight));
+            foreach (var element in page.Descendants().OfType<VisualElement>())
+            {
+                CreateRenderer(element);
+            }
+        }
+
+        static void Enable(Element element)
+        {
+            foreach (var visual in new[] { element }.Concat(element.Descendants()).OfType<VisualElement>())
+            {
+                visual.IsPlatformEnabled = true;
+            }
+        }
+
+        static void CreateRenderer(VisualElement element)
+        {
+            var rendererType = Registrar.Registered.GetHandlerTypeForObject(element);
+            if (rendererType == null || Renderers.ContainsKey(element))
+            {
+                return;
+            }
+
+            var renderer = (IVisualElementRenderer)Activator.CreateInstance(rendererType, Forms.Context);
+            renderer.SetElement(element);
+            var density = renderer.View.Resources.DisplayMetrics.Density;
+            var bounds = element.Bounds;
+            renderer.View.Layout((int)(bounds.X * density), (int)(bounds.Y * density), (int)(bounds.Right * density), (int)(bounds.Bottom * density));
+            renderer.View.Draw(new global::Android.Graphics.Canvas());
+            Renderers[element] = renderer;
+        }
+    }
+}
+
+namespace ModernHttpClient
+{
+    /// <summary>
+    /// The native HTTP handler is .NET's own here.
+    /// </summary>
+    public class NativeMessageHandler : System.Net.Http.HttpClientHandler { }
+}
+
+namespace OxyPlot.Xamarin.Forms.Platform
+{
+    internal static class StandIn { }
+}
+
+namespace OxyPlot.Xamarin.Forms.Platform.Android
+{
+    /// <summary>
+    /// No plot is shown, so there is nothing to register.
+    /// </summary>
+    public static class PlotViewRenderer
+    {
+        public static void Init() { }
+    }
+}
+
+namespace VKalkulator.Droid
+{
+    /// <summary>
+    /// The ids that the Android build generates from src/Droid/Resources.
+    /// </summary>
+    public partial class Resource
+    {
+        public partial class Layout
+        {
+            public const int Tabbar = 0x7f030000;
+            public const int Toolbar = 0x7f030001;
+        }
+    }
+}
