@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -223,8 +224,7 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         protected void LoadApplication(Application application)
         {
-            Platform.Renderers.Clear();
-            application.NavigationProxy.Inner = new ModalNavigation(application);
+            application.NavigationProxy.Inner = new ModalNavigation();
             Platform.Show(application.MainPage);
             application.SendStart();
             application.MainPage.SendAppearing();
@@ -235,31 +235,42 @@ namespace Xamarin.Forms.Platform.Android
     /// The modal stack above the main page: a pushed page is shown and appears, a popped one
     /// disappears and the page below is back.
     /// </summary>
-    class ModalNavigation : NavigationProxy
+    class ModalNavigation : INavigation
     {
-        private readonly Application application;
         private readonly List<Page> modalStack = new List<Page>();
 
-        public ModalNavigation(Application application) { this.application = application; }
+        public IReadOnlyList<Page> ModalStack => modalStack;
+        public IReadOnlyList<Page> NavigationStack => new List<Page>();
 
-        protected override IReadOnlyList<Page> GetModalStack() => modalStack;
+        public Task PushModalAsync(Page modal) => PushModalAsync(modal, true);
 
-        protected override Task OnPushModal(Page modal, bool animated)
+        public Task PushModalAsync(Page modal, bool animated)
         {
             modalStack.Add(modal);
-            modal.Parent = application;
             Platform.Show(modal);
             modal.SendAppearing();
             return Task.CompletedTask;
         }
 
-        protected override Task<Page> OnPopModal(bool animated)
+        public Task<Page> PopModalAsync() => PopModalAsync(true);
+
+        public Task<Page> PopModalAsync(bool animated)
         {
             var modal = modalStack.Last();
             modalStack.Remove(modal);
             modal.SendDisappearing();
             return Task.FromResult(modal);
         }
+
+        const string NoNavigationPage = "PushAsync is not supported globally on Android, please use a NavigationPage.";
+        public void InsertPageBefore(Page page, Page before) => throw new InvalidOperationException(NoNavigationPage);
+        public void RemovePage(Page page) => throw new InvalidOperationException(NoNavigationPage);
+        public Task<Page> PopAsync() => throw new InvalidOperationException(NoNavigationPage);
+        public Task<Page> PopAsync(bool animated) => throw new InvalidOperationException(NoNavigationPage);
+        public Task PopToRootAsync() => throw new InvalidOperationException(NoNavigationPage);
+        public Task PopToRootAsync(bool animated) => throw new InvalidOperationException(NoNavigationPage);
+        public Task PushAsync(Page page) => throw new InvalidOperationException(NoNavigationPage);
+        public Task PushAsync(Page page, bool animated) => throw new InvalidOperationException(NoNavigationPage);
     }
 
     public static class Platform
@@ -267,7 +278,7 @@ namespace Xamarin.Forms.Platform.Android
         public const double ScreenWidth = 360;
         public const double ScreenHeight = 640;
 
-        internal static readonly Dictionary<VisualElement, IVisualElementRenderer> Renderers = new Dictionary<VisualElement, IVisualElementRenderer>();
+        static readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> Renderers = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
 
         /// <summary>
         /// The addresses opened with Device.OpenUri.
@@ -308,7 +319,7 @@ namespace Xamarin.Forms.Platform.Android
         static void CreateRenderer(VisualElement element)
         {
             var rendererType = Registrar.Registered.GetHandlerTypeForObject(element);
-            if (rendererType == null || Renderers.ContainsKey(element))
+            if (rendererType == null || Renderers.TryGetValue(element, out _))
             {
                 return;
             }
@@ -319,7 +330,7 @@ namespace Xamarin.Forms.Platform.Android
             var bounds = element.Bounds;
             renderer.View.Layout((int)(bounds.X * density), (int)(bounds.Y * density), (int)(bounds.Right * density), (int)(bounds.Bottom * density));
             renderer.View.Draw(new global::Android.Graphics.Canvas());
-            Renderers[element] = renderer;
+            Renderers.Add(element, renderer);
         }
     }
 }

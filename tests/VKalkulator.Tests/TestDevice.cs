@@ -31,6 +31,7 @@ namespace VKalkulator.Tests
         /// </summary>
         public static TabbedPage Launch()
         {
+            Application.Current = null;
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Forms.AlertAnswer = true;
