@@ -228,6 +228,18 @@ namespace Xamarin.Forms.Platform.Android
             Platform.Show(application.MainPage);
             application.SendStart();
             application.MainPage.SendAppearing();
+
+            // Choosing a tab makes its page appear and the one before disappear.
+            if (application.MainPage is TabbedPage tabs)
+            {
+                var shown = tabs.CurrentPage;
+                tabs.CurrentPageChanged += (sender, e) =>
+                {
+                    shown.SendDisappearing();
+                    shown = tabs.CurrentPage;
+                    shown.SendAppearing();
+                };
+            }
         }
     }
 

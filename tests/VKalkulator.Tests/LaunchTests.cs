@@ -16,8 +16,7 @@ namespace VKalkulator.Tests
             Assert.IsType<ItemsPage>(((NavigationPage)tabs.CurrentPage).CurrentPage);
 
             var info = TestDevice.Tab<AboutPage1>(tabs, 2);
-            info.SendAppearing();
-            Assert.NotNull(info.BindingContext);
+            Assert.IsType<ViewModels.WeitereAppsViewModel>(info.BindingContext);
         }
     }
 }

@@ -39,8 +39,14 @@ namespace VKalkulator.Tests
             return (TabbedPage)Application.Current.MainPage;
         }
 
-        public static T Tab<T>(TabbedPage tabs, int index) where T : Page =>
-            (T)((NavigationPage)tabs.Children[index]).CurrentPage;
+        /// <summary>
+        /// Chooses the tab, as a user does, and returns its page.
+        /// </summary>
+        public static T Tab<T>(TabbedPage tabs, int index) where T : Page
+        {
+            tabs.CurrentPage = tabs.Children[index];
+            return (T)((NavigationPage)tabs.CurrentPage).CurrentPage;
+        }
 
         public static string LastToast => Toast.LastText;
 
