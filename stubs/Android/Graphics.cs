@@ -109,17 +109,17 @@ namespace Android.Graphics
     }
 
     /// <summary>
-    /// One call on a canvas: its name, its numbers in pixels, the paint's colour, style and shader
-    /// at that moment, and the text drawn.
+    /// One call on a canvas: its name, its numbers in pixels, the paint's colour, style, stroke
+    /// width and shader at that moment, and the text drawn.
     /// </summary>
-    public record DrawCall(string Name, float[] Values, Color Color, Paint.Style Style, Shader Shader = null, string Text = null);
+    public record DrawCall(string Name, float[] Values, Color Color, Paint.Style Style, float StrokeWidth, Shader Shader = null, string Text = null);
 
     public class Canvas
     {
         public List<DrawCall> Calls { get; } = new List<DrawCall>();
 
         private void Add(string name, Paint paint, string text, params float[] values) =>
-            Calls.Add(new DrawCall(name, values, paint.Color, paint.GetStyle(), paint.GetShader(), text));
+            Calls.Add(new DrawCall(name, values, paint.Color, paint.GetStyle(), paint.StrokeWidth, paint.GetShader(), text));
 
         public void DrawPaint(Paint paint) => Add(nameof(DrawPaint), paint, null);
         public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) => Add(nameof(DrawLine), paint, null, startX, startY, stopX, stopY);

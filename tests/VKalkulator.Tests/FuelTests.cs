@@ -13,8 +13,7 @@ namespace VKalkulator.Tests
     {
         public FuelTests()
         {
-            TestDevice.Launch();
-            AppDatabase.Database.DeleteAll<Item>();
+            TestDevice.DeleteAll<Item>();
         }
 
         static ItemsPage Start() => TestDevice.Tab<ItemsPage>(TestDevice.Launch(), 0);

@@ -10,8 +10,7 @@ namespace VKalkulator.Tests
     {
         public MixTests()
         {
-            TestDevice.Launch();
-            AppDatabase.Database.DeleteAll<MItem>();
+            TestDevice.DeleteAll<MItem>();
         }
 
         static MItemsPage Start() => TestDevice.Tab<MItemsPage>(TestDevice.Launch(), 1);

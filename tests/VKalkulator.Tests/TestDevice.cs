@@ -26,6 +26,11 @@ namespace VKalkulator.Tests
         public static string Home => Environment.GetEnvironmentVariable("HOME");
 
         /// <summary>
+        /// Deletes the saved entries of one kind.
+        /// </summary>
+        public static void DeleteAll<T>() => AppDatabase.Database.DeleteAll<T>();
+
+        /// <summary>
         /// Starts the app; the pages of an earlier launch are collected first, so that their
         /// view models no longer get messages.
         /// </summary>
