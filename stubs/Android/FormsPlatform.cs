@@ -40,6 +40,7 @@ namespace Xamarin.Forms
             Device.PlatformServices = new AndroidPlatformServices();
             Device.Info = new AndroidDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            DependencyService.Register<IDeserializer, PropertyStore>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
 
             if (!alertsAnswered)
@@ -57,6 +58,23 @@ namespace Xamarin.Forms
         class SystemResourcesProvider : ISystemResourcesProvider
         {
             public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+        }
+
+        /// <summary>
+        /// Keeps the saved Application.Properties while the process runs, so that they are
+        /// there again when the app is launched anew.
+        /// </summary>
+        class PropertyStore : IDeserializer
+        {
+            static IDictionary<string, object> saved = new Dictionary<string, object>();
+
+            public Task<IDictionary<string, object>> DeserializePropertiesAsync() => Task.FromResult<IDictionary<string, object>>(new Dictionary<string, object>(saved));
+
+            public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+            {
+                saved = new Dictionary<string, object>(properties);
+                return Task.CompletedTask;
+            }
         }
     }
 

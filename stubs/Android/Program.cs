@@ -2,6 +2,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Android.App;
 using Xamarin.Forms;
 
@@ -23,13 +24,30 @@ namespace VKalkulator.Droid
             return activity;
         }
 
-        public static void Main()
+        /// <summary>
+        /// Launches the app and prints its tabs and the page shown; with a tab's title, the app
+        /// runs for a moment, the tab is chosen and the texts of its page are printed.
+        /// </summary>
+        public static void Main(string[] args)
         {
             Launch();
             var tabs = (TabbedPage)Xamarin.Forms.Application.Current.MainPage;
             Console.WriteLine("Tabs: " + string.Join(" | ", tabs.Children.Select(c => c.Title)));
+            if (args.Length > 0)
+            {
+                Thread.Sleep(2000);
+                tabs.CurrentPage = tabs.Children.Single(c => c.Title == args[0]);
+                Thread.Sleep(1000);
+            }
             var shown = ((NavigationPage)tabs.CurrentPage).CurrentPage;
             Console.WriteLine($"Shown: {shown.GetType().Name} ({shown.Title})");
+            if (args.Length > 0)
+            {
+                foreach (var label in shown.Descendants().OfType<Label>())
+                {
+                    Console.WriteLine("  " + label.Text);
+                }
+            }
         }
     }
 }
