@@ -39,11 +39,13 @@ namespace VKalkulator.ViewModels
                 }
             }
 
-            // Runs off the UI thread; the list is replaced as a whole so bindings see one property
+            // Loads off the UI thread; the list is replaced as a whole so bindings see one property
             // change.
             Task.Run(async () =>
             {
-                Model.WeitereApps = new ObservableCollection<WeitereAppsGebiet>(await TalvoraHelper.GetService<IWeitereAppsHandler>(true).LoadWeitereAppsAsync(update));
+                var weitereApps = new ObservableCollection<WeitereAppsGebiet>(await TalvoraHelper.GetService<IWeitereAppsHandler>(true).LoadWeitereAppsAsync(update));
+                // The list is shown, so it is replaced on the main thread.
+                Device.BeginInvokeOnMainThread(() => Model.WeitereApps = weitereApps);
             });
         }
 

@@ -96,11 +96,27 @@ namespace Xamarin.Forms
 
     class AndroidPlatformServices : IPlatformServices
     {
-        public bool IsInvokeRequired => false;
+        private readonly Thread mainThread = Thread.CurrentThread;
+
+        public bool IsInvokeRequired => Thread.CurrentThread != mainThread;
         public string RuntimePlatform => Device.Android;
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
-        public void BeginInvokeOnMainThread(Action action) => action();
+        /// <summary>
+        /// Runs at once on the main thread (the one that called Forms.Init); from another thread
+        /// the action waits until the main thread runs Platform.RunPending.
+        /// </summary>
+        public void BeginInvokeOnMainThread(Action action)
+        {
+            if (IsInvokeRequired)
+            {
+                Platform.Android.Platform.Pending.Enqueue(action);
+            }
+            else
+            {
+                action();
+            }
+        }
 
         public Ticker CreateTicker() => new StandInTicker();
 
@@ -319,6 +335,20 @@ namespace Xamarin.Forms.Platform.Android
         /// The page shown on top: the last modal page, else the main page.
         /// </summary>
         public static Page CurrentPage => Application.Current.NavigationProxy.ModalStack.LastOrDefault() ?? Application.Current.MainPage;
+
+        internal static readonly System.Collections.Concurrent.ConcurrentQueue<Action> Pending = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        /// <summary>
+        /// Runs, on the calling main thread, what other threads have handed to it, as Android's
+        /// main loop does.
+        /// </summary>
+        public static void RunPending()
+        {
+            while (Pending.TryDequeue(out var action))
+            {
+                action();
+            }
+        }
 
         public static IVisualElementRenderer GetRenderer(VisualElement element) =>
             Renderers.TryGetValue(element, out var renderer) ? renderer : null;

@@ -38,6 +38,7 @@ namespace VKalkulator.Droid
                 Thread.Sleep(2000);
                 tabs.CurrentPage = tabs.Children.Single(c => c.Title == args[0]);
                 Thread.Sleep(1000);
+                Xamarin.Forms.Platform.Android.Platform.RunPending();
             }
             var shown = ((NavigationPage)tabs.CurrentPage).CurrentPage;
             Console.WriteLine($"Shown: {shown.GetType().Name} ({shown.Title})");

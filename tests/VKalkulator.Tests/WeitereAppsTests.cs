@@ -53,6 +53,7 @@ namespace VKalkulator.Tests
             for (var i = 0; i < 100 && !condition(); i++)
             {
                 Thread.Sleep(50);
+                Platform.RunPending();
             }
             Assert.True(condition());
         }
