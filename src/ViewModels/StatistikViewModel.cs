@@ -523,9 +523,9 @@ namespace VKalkulator.ViewModels
                 }
                 else
                 {
-                  // Both "." and "," become the culture separator, so "1.234,5" has two
-                  // separators.
-                  result=  Convert.ToDouble(s.Replace(".", symbol.ToString()).Replace(",", symbol.ToString()));
+                  // The comma is the decimal separator and a point a thousands point, so
+                  // "1.234,5" is 1234.5.
+                  result=  Convert.ToDouble(s.Replace(".", "").Replace(",", symbol.ToString()));
                 }
             }
             return result;

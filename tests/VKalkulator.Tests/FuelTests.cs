@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using VKalkulator.Droid;
 using VKalkulator.Models;
@@ -128,6 +129,27 @@ namespace VKalkulator.Tests
 
             ((IMenuItemController)statistik.ToolbarItems.Single()).Activate();
             Assert.StartsWith("Beschreibung zum Graph: ", Forms.LastAlert);
+        }
+
+        [Fact]
+        public void StatisticsReadAGermanDistanceWithAThousandsPoint()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var page = Start();
+                Save(page, "40", "1.000,5");
+
+                TestDevice.Click(page, "Statistik anzeigen");
+
+                var statistik = (StatistikPage)((NavigationPage)Platform.CurrentPage).CurrentPage;
+                Assert.Equal(100.05, Assert.Single(statistik.viewModel.Model.XAxisValues).Distanz, 6);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }
