@@ -121,7 +121,10 @@ namespace VKalkulator.Models
                     DateTime myTime = DateTime.Now;
                     var culture = System.Globalization.CultureInfo.InvariantCulture;
                     string testZeit = myTime.ToString("dd.M.yyyy HH:mm", culture);
-                    Datum = testZeit;
+                    // A date already set stays, so loading a stored entry, whose Milliliter
+                    // column follows Datum, keeps the date it was saved with.
+                    if (Datum == null)
+                        Datum = testZeit;
                 }
                 else
                 {

@@ -101,10 +101,12 @@ namespace VKalkulator.Tests
             var page = Start();
             Save(page, "5", "50");
             Save(page, "10", "25");
+            AppDatabase.Database.Execute("UPDATE MItem SET Datum = ?", "01.1.2026 10:00");
 
             page = Start();
 
             Assert.Equal(new[] { "10", "5" }, page.viewModel.MItems.Select(i => i.Menge));
+            Assert.All(page.viewModel.MItems, i => Assert.Equal("01.1.2026 10:00", i.Datum));
         }
     }
 }
