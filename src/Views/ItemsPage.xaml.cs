@@ -233,9 +233,7 @@ namespace VKalkulator.Views
                     dummyitem.Füllung = viewModel.Item.Füllung;
                     dummyitem.Distanz = viewModel.Item.Distanz;
                     dummyitem.Ergebnis = viewModel.Item.Ergebnis;
-                    // In this branch Datum is taken from viewModel.Item rather than from the
-                    // formatted current time used for the first entry.
-                    dummyitem.Datum = viewModel.Item.Datum;
+                    dummyitem.Datum = formatteDatetimeWithoutSeconds;
                     dummyitem.DatumOhneUhrzeit = formatteDatetimeOnlyDate;
                 }
 
