@@ -31,9 +31,9 @@ namespace VKalkulator.WeitereApps
         {
             if (stream != null)
             {
-                // The same stream object is returned on every call to the factory, so a second
-                // read starts where the last one stopped.
-                return ImageSource.FromStream(() => stream);
+                // Each call to the factory gets a copy of the whole stream, so the image can be
+                // loaded more than once.
+                return ImageSource.FromStream(() => new MemoryStream(stream.ToByteArray()));
             }
             else
             {
