@@ -163,11 +163,11 @@ namespace VKalkulator.Droid
 
         /// <summary>
         /// Must be forwarded from the activity's result callback. It reads only the first grant
-        /// result, and an empty array throws.
+        /// result; an interrupted request, with no results, counts as denied.
         /// </summary>
         public static void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
-            if (grantResults[0] == Permission.Granted)
+            if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
             {
                 TrueAction?.Invoke();
             }
