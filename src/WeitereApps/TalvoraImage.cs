@@ -19,9 +19,9 @@ namespace VKalkulator.WeitereApps
         protected override void OnPropertyChanged([CallerMemberName]string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            // This throws when the parent is not a View, and a null parent after removal causes a
-            // null dereference.
-            if (propertyName == "Parent")
+            // This throws when the parent is not a View; after removal the parent is null and
+            // nothing is subscribed.
+            if (propertyName == "Parent" && base.Parent != null)
             {
                 ((View)base.Parent).SizeChanged += TalvoraImage_SizeChanged;
             }
