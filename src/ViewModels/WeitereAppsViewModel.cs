@@ -21,7 +21,7 @@ namespace VKalkulator.ViewModels
 
         void UpdateData(string message)
         {
-            LoadData(false);
+            LoadData(true);
         }
 
         /// <summary>
