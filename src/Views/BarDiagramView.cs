@@ -66,10 +66,16 @@ namespace VKalkulator.Views
                 propertyName: "XAxisValues",
                 returnType: typeof(ObservableCollection<BarDiagramData>),
                 declaringType: typeof(BarDiagramView),
-                defaultValue: new ObservableCollection<BarDiagramData>(),
                 defaultBindingMode: BindingMode.OneWay,
                 validateValue: null,
-                propertyChanged: XAxisValuesProperty_Changed);
+                propertyChanged: XAxisValuesProperty_Changed,
+                defaultValueCreator: bindable =>
+                {
+                    // Each view gets a collection of its own that redraws it, until one is set.
+                    var values = new ObservableCollection<BarDiagramData>();
+                    values.CollectionChanged += ((BarDiagramView)bindable).BarDiagramView_CollectionChanged;
+                    return values;
+                });
         /// <summary>
         /// The handler moves from the old collection to the new one, so only the current collection
         /// triggers redraws. Draw runs before subscribing, and newValue is cast without a null
