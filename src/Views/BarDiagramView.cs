@@ -136,7 +136,7 @@ namespace VKalkulator.Views
         private void Draw()
         {
             AllowRedraw = false;
-            var yMax = YAxisMaxValue;
+            var yMax = YAxisMaxValue / YAxisSteps;
             ObservableCollection<CanvasElement> canvasElements = new ObservableCollection<CanvasElement>();
             // YAxisMaxValue / YAxisSteps is integer division. It gives the number of steps between
             // gridlines, so YAxisSteps must be non-zero. For example, Height 400 with max 10 and
@@ -145,14 +145,13 @@ namespace VKalkulator.Views
             // Count + 1 splits the width so that entry Nr 1..Count falls between the two outer
             // vertical lines. For example, Width 900 with 7 entries gives 100 px per column.
             Func<float> xAxisSpaces = () => (float)(Width - 100) / (XAxisValues.Count + 1);
-            // The loop runs yMax + 1 times, one row per unit of YAxisMaxValue rather than per
-            // step. Only rows up to yMax / YAxisSteps fall inside the plot, and any further rows
-            // are placed below it.
+            // The loop runs yMax + 1 times, one row per step, so row i stands at i * YAxisSteps
+            // units.
             for (var i = 0; i < yMax + 1; i++)
             {
                 // Rows below the maximum are spaced from 30 px down. The last row is pinned to
                 // Height - 70, the baseline that bars and points also measure from.
-                var top = new Func<int, float>((index) => index < YAxisMaxValue
+                var top = new Func<int, float>((index) => index < yMax
                 ? (float)(30 + yAxisSpaces() * index)
                 : (float)Height - 70);
 
@@ -171,7 +170,7 @@ namespace VKalkulator.Views
                 var textLeft = new TextElement(this)
                 {
                     FontSize = () => FontSizeTextAchsenWerte,
-                    Text = (KmMaxValue - (i * KmSteps)).ToString(),
+                    Text = (KmMaxValue - (i * YAxisSteps * KmSteps)).ToString(),
                     TextAlignment = TextAlignment.End,
                     StrokeColorLine = TextColorYScaleLeft,
                     Index = i
@@ -181,7 +180,7 @@ namespace VKalkulator.Views
                 var textRight = new TextElement(this)
                 {
                     FontSize = () => FontSizeTextAchsenWerte,
-                    Text = (LiterMaxValue - (i * LiterSteps)).ToString(),
+                    Text = (LiterMaxValue - (i * YAxisSteps * LiterSteps)).ToString(),
                     TextAlignment = TextAlignment.Start,
                     StrokeColorLine = TextColorYScaleRight,
                     Index = i
