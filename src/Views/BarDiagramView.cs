@@ -311,7 +311,7 @@ namespace VKalkulator.Views
                 {
                     StrokeColorLine = ColorAverageLine,
                     StrokeThickness = 1,
-                    DrawingArea = () => new Rectangle((int)left(), (int)(Height - 70 - item.Verbrauch / 2 * yAxisSpaces() / YAxisSteps), (int)(50 + xAxisSpaces() * (item.Nr - 1) - left()), (int)((item.Verbrauch / 2 - item.VerbrauchBefore / 2) * ((Height - 100) / 10)))
+                    DrawingArea = () => new Rectangle((int)left(), (int)(Height - 70 - item.Verbrauch / 2 * yAxisSpaces() / YAxisSteps), (int)(50 + xAxisSpaces() * (item.Nr - 1) - left()), (int)((item.Verbrauch / 2 - item.VerbrauchBefore / 2) * yAxisSpaces() / YAxisSteps))
                 };
                 canvasElements.Add(barActual);
                 // A flat tail segment to the right axis is only drawn after the last entry of a
