@@ -78,7 +78,7 @@ namespace VKalkulator.Droid
                             // inside the area. For example, thickness 4 at density 2 gives 8 px,
                             // an inset of 4 px.
                             var stroke = Resize(arc.StrokeThickness);
-                            var arcrectstr = new RectF(stroke / 2 + Resize(rect.X), stroke / 2 + Resize(rect.Y), Resize(rect.Width) - stroke / 2, Resize(rect.Height) - stroke / 2);
+                            var arcrectstr = new RectF(stroke / 2 + Resize(rect.X), stroke / 2 + Resize(rect.Y), Resize(rect.Width + rect.X) - stroke / 2, Resize(rect.Height + rect.Y) - stroke / 2);
                             var strokePaint = new Paint(PaintFlags.AntiAlias);
                             strokePaint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                             strokePaint.StrokeWidth = stroke;
