@@ -113,9 +113,9 @@ namespace VKalkulator.Droid
                     switch (circle.CanvasDrawMode)
                     {
                         case CanvasDrawMode.Stroke:
-                            // The thickness is subtracted after Resize, in Forms units, so the
-                            // inset does not grow with density.
-                            radius -= circle.StrokeThickness;
+                            // The radius is inset by half the stroke width in pixels, so the
+                            // stroked band stays inside the area, as for the arc.
+                            radius -= Resize(circle.StrokeThickness) / 2;
                             cPaint.Flags = PaintFlags.AntiAlias;
                             cPaint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                             cPaint.StrokeWidth = Resize(circle.StrokeThickness);
@@ -131,7 +131,7 @@ namespace VKalkulator.Droid
                         // Fill is drawn first, then the stroke over it with the same Paint, so the
                         // border stays visible on top.
                         case CanvasDrawMode.FillAndStroke:
-                            radius -= circle.StrokeThickness;
+                            radius -= Resize(circle.StrokeThickness) / 2;
                             cPaint.SetStyle(Android.Graphics.Paint.Style.FillAndStroke);
                             cPaint.Color = circle.FillColor.ToAndroid();
                             canvas.DrawCircle(Resize(rect.Width / 2 + rect.X), Resize(rect.Height / 2 + rect.Y), radius, cPaint);
