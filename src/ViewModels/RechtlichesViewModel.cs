@@ -19,9 +19,8 @@ namespace VKalkulator.ViewModels
             style += TalvoraHelper.GetService<IFontHandler>(true).GetHtmlStyleForCustomFont();
             style += "</style>";
 
-            // The style string already carries its own style tags and is wrapped in another pair
-            // here.
-            var htmlStart = "<html><head><style>" + style + "</style></head><body style=\"background-color: #F8F7F4;\" >";
+            // The style string already carries its own style tags.
+            var htmlStart = "<html><head>" + style + "</head><body style=\"background-color: #F8F7F4;\" >";
             htmlStart += "<div style=\"padding: 15px;\">";
             Model = new RechtlichesModel();
 
