@@ -124,7 +124,7 @@ namespace VKalkulator.Views
                 allowed = false;
                 ShowMessage(ValueZero);
             }
-            else if (rslt >= 2000)
+            else if (rslt > 1000)
             {
                 allowed = false;
                 ShowMessage(ErrorMaximumCapacity);
