@@ -69,13 +69,18 @@ namespace VKalkulator.Views
                 defaultBindingMode: BindingMode.OneWay,
                 validateValue: null,
                 propertyChanged: XAxisValuesProperty_Changed,
-                defaultValueCreator: bindable =>
-                {
-                    // Each view gets a collection of its own that redraws it, until one is set.
-                    var values = new ObservableCollection<BarDiagramData>();
-                    values.CollectionChanged += ((BarDiagramView)bindable).BarDiagramView_CollectionChanged;
-                    return values;
-                });
+                defaultValueCreator: bindable => ((BarDiagramView)bindable).ownXAxisValues);
+
+        /// <summary>
+        /// Until values are set, each view draws a collection of its own.
+        /// </summary>
+        readonly ObservableCollection<BarDiagramData> ownXAxisValues = new ObservableCollection<BarDiagramData>();
+
+        public BarDiagramView()
+        {
+            ownXAxisValues.CollectionChanged += BarDiagramView_CollectionChanged;
+        }
+
         /// <summary>
         /// The handler moves from the old collection to the new one, so only the current collection
         /// triggers redraws. Draw runs before subscribing, and newValue is cast without a null
