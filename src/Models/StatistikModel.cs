@@ -10,7 +10,7 @@ namespace VKalkulator.Models
         private ObservableCollection<BarDiagramData> xAxisValues = new ObservableCollection<BarDiagramData>();
         private int yAxisMaxValue;
         private int yAxisSteps;
-        private double startScoreValue;
+        private double startVerbrauchValue;
         private int kmMaxValue;
         private int literMaxValue;
         private int literSteps;
@@ -38,14 +38,10 @@ namespace VKalkulator.Models
             get => yAxisSteps;
             set => RaisePropertyChanged(value, ref yAxisSteps);
         }
-        /// <summary>
-        /// Backed by a field named startScoreValue; the property name and field name differ, so
-        /// search for both when renaming.
-        /// </summary>
         public double StartVerbrauchValue
         {
-            get => startScoreValue;
-            set => RaisePropertyChanged(value, ref startScoreValue);
+            get => startVerbrauchValue;
+            set => RaisePropertyChanged(value, ref startVerbrauchValue);
         }
         /// <summary>
         /// Kilometre and litre axes each keep their own maximum and step, apart from the general
