@@ -22,7 +22,7 @@ namespace VKalkulator.Models
             set {
                 liter = value;
                 // A value of "0" skips recalculation, keeps the previous result and does not count
-                // towards v.
+                // towards berechnungen.
                 if(value != "0")
                 {
                     BerechneV();
@@ -53,8 +53,7 @@ namespace VKalkulator.Models
         }
         public string replacePoint(string stringWithPoint)
         {
-            string copyString = stringWithPoint.Replace(".", ",");
-            return copyString;
+            return stringWithPoint.Replace(".", ",");
         }
         public string Datum
         {
@@ -73,7 +72,7 @@ namespace VKalkulator.Models
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("DatumOhneUhrzeit"));
             }
         }
-        int v = 0;
+        int berechnungen = 0;
         string ergebnis = "Verbrauch";
         int id;
         string liter;
@@ -82,12 +81,12 @@ namespace VKalkulator.Models
         string datumOhneUhrzeit;
 
         /// <summary>
-        /// The first call only increments v and never computes; results appear from the second
-        /// qualifying setter call onward.
+        /// The first call only increments berechnungen and never computes; results appear from the
+        /// second qualifying setter call onward.
         /// </summary>
         private void BerechneV()
         {
-            if (v > 0)
+            if (berechnungen > 0)
             {
                 double Km;
                 double.TryParse(Distanz, out Km);
@@ -97,24 +96,24 @@ namespace VKalkulator.Models
                 // resets Ergebnis to the "Verbrauch" placeholder.
                 if (Km > 0 && Li > 0)
                 { 
-                    double Accuracy = 0;
+                    double Verbrauch = 0;
                     // Litres per 100 km: 40 filled over 500 driven gives 40 / 500 * 100 = 8.
-                    Accuracy = (double.Parse(Füllung) / double.Parse(Distanz)) * 100;
-                    Accuracy = Math.Round(Accuracy, 2);
-                    Ergebnis = Accuracy.ToString();
+                    Verbrauch = (double.Parse(Füllung) / double.Parse(Distanz)) * 100;
+                    Verbrauch = Math.Round(Verbrauch, 2);
+                    Ergebnis = Verbrauch.ToString();
                     DateTime myTime = DateTime.Now;
                     var culture = System.Globalization.CultureInfo.InvariantCulture;
                     // InvariantCulture keeps the separators fixed whatever the device locale; the
                     // month has no leading zero, e.g. "05.3.2021 14:07".
-                    string testZeit = myTime.ToString("dd.M.yyyy HH:mm", culture);
-                    Datum = testZeit;
+                    string zeit = myTime.ToString("dd.M.yyyy HH:mm", culture);
+                    Datum = zeit;
                 }
                 else
                 {
                     Ergebnis = "Verbrauch";
                 }
             }
-            v++;
+            berechnungen++;
         }
     }
 }

@@ -53,8 +53,7 @@ namespace VKalkulator.Models
         }
         public string replacePoint(string stringWithPoint)
         {
-            string copyString = stringWithPoint.Replace(".", ",");
-            return copyString;
+            return stringWithPoint.Replace(".", ",");
         }
         public string Datum
         {
@@ -78,7 +77,7 @@ namespace VKalkulator.Models
             }
         }
 
-        int w = 0;
+        int berechnungen = 0;
         string mErgebnis = "Öl in ";
         int id;
         double ergebnis;
@@ -88,50 +87,50 @@ namespace VKalkulator.Models
         string milliliter = "l";
 
         /// <summary>
-        /// Like the fuel calculation, the first call only increments w; since Menge, Verhältnis and
-        /// Milliliter all call here, any one of them can use up that first call.
+        /// Like the fuel calculation, the first call only increments berechnungen; since Menge,
+        /// Verhältnis and Milliliter all call here, any one of them can use up that first call.
         /// </summary>
         private void BerechneM()
         {
-            if (w > 0)
+            if (berechnungen > 0)
             {
-                double Km;
-                double.TryParse(Verhältnis, out Km);
-                double Li;
-                double.TryParse(Menge, out Li);
+                double Ratio;
+                double.TryParse(Verhältnis, out Ratio);
+                double Amount;
+                double.TryParse(Menge, out Amount);
                 // Zero, negative or unparseable amount or ratio resets MErgebnis to the "Öl in "
                 // placeholder.
-                if (Km > 0 && Li > 0)
+                if (Ratio > 0 && Amount > 0)
                 {
-                    double Accuracy = 0;
+                    double Oelmenge = 0;
                     // Only the exact text "ml" selects millilitres; anything else, including the
                     // default "l", gives litres.
                     if (string.Equals(Milliliter, "ml"))
                     {
                         // Oil for a mix: 5 of fuel at ratio 50 gives 5 / 50 = 0.1 litres, or 0.1 *
                         // 1000 = 100 millilitres.
-                        Accuracy = Convert.ToDouble(Menge) / Convert.ToDouble(Verhältnis) * 1000;
+                        Oelmenge = Convert.ToDouble(Menge) / Convert.ToDouble(Verhältnis) * 1000;
                     }
                     else
                     {
-                        Accuracy = Convert.ToDouble(Menge) / Convert.ToDouble(Verhältnis);
+                        Oelmenge = Convert.ToDouble(Menge) / Convert.ToDouble(Verhältnis);
                     }
-                    Accuracy = Math.Round(Accuracy, 2);
-                    MErgebnis = Accuracy.ToString();
+                    Oelmenge = Math.Round(Oelmenge, 2);
+                    MErgebnis = Oelmenge.ToString();
                     DateTime myTime = DateTime.Now;
                     var culture = System.Globalization.CultureInfo.InvariantCulture;
-                    string testZeit = myTime.ToString("dd.M.yyyy HH:mm", culture);
+                    string zeit = myTime.ToString("dd.M.yyyy HH:mm", culture);
                     // A date already set stays, so loading a stored entry, whose Milliliter
                     // column follows Datum, keeps the date it was saved with.
                     if (Datum == null)
-                        Datum = testZeit;
+                        Datum = zeit;
                 }
                 else
                 {
                     MErgebnis = "Öl in ";
                 }
             }
-            w++;
+            berechnungen++;
         }
     }
 }
