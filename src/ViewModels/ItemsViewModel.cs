@@ -46,10 +46,9 @@ namespace VKalkulator.ViewModels
             {
                 
                 // The item is shown first, then stored in SQLite and then in the DataStore.
-                var _item = item as Item;
-                Items.Add(_item);
+                Items.Add(item);
                 AppDatabase.Database.Insert(item);
-                await DataStore.AddItemAsync(_item);
+                await DataStore.AddItemAsync(item);
                 
             });
             /* Subscribing to the delete message of the items page
@@ -62,10 +61,9 @@ namespace VKalkulator.ViewModels
             {
                 // The list drops the very instance sent, SQLite deletes by primary key and the
                 // DataStore by Id.
-                var _item = item as Item;
-                Items.Remove(_item);
+                Items.Remove(item);
                 AppDatabase.Database.Delete(item);
-                await DataStore.DeleteItemAsync(_item);
+                await DataStore.DeleteItemAsync(item);
             });
             #endregion
         }

@@ -30,20 +30,18 @@ namespace VKalkulator.ViewModels
             // Each new item is added to the list, the database and the DataStore, in that order.
             MessagingCenter.Subscribe<MItemsPage, MItem>(this, "AddMItem", async (obj, mitem) =>
             {
-                var _mitem = mitem as MItem;
-                MItems.Add(_mitem);
+                MItems.Add(mitem);
                 AppDatabase.Database.Insert(mitem);
-                await DataStore.AddItemAsync(_mitem);
+                await DataStore.AddItemAsync(mitem);
             });
 
             // Removal from the list uses the same instance that was sent, while the DataStore
             // matches it by Id.
             MessagingCenter.Subscribe<MItemsPage, MItem>(this, "DeleteMItem", async (obj, mitem) =>
             {
-                var _mitem = mitem as MItem;
-                MItems.Remove(_mitem);
+                MItems.Remove(mitem);
                 AppDatabase.Database.Delete(mitem);
-                await DataStore.DeleteItemAsync(_mitem);
+                await DataStore.DeleteItemAsync(mitem);
             });
         }
 
