@@ -16,7 +16,7 @@ namespace VKalkulator.ViewModels
             #region Definition
             
             //Title Status
-            Title = itemModel?.Title?.ToString();
+            Title = itemModel?.Title;
            
             //PlotModel Status
             ItemModel = itemModel;

@@ -13,8 +13,6 @@ namespace VKalkulator.ViewModels
         public WeitereAppsViewModel()
         {
             Model = new WeitereAppsModel();
-            // The handler is fetched here but LoadData fetches it again itself.
-            var weitereApsHandler = TalvoraHelper.GetService<IWeitereAppsHandler>(true);
             LoadData(false);
             Model.PropertyChanged += Model_PropertyChanged;
         }
