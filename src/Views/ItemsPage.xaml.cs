@@ -209,7 +209,7 @@ namespace VKalkulator.Views
             //Item bei dem der Datums Index immer um 1 erhöht wird
             if (isSaveAllowed) {
 
-                Item dummyitem = new Item
+                Item newItem = new Item
                 {
                     Id = 1,
                     Füllung = viewModel.Item.Füllung,
@@ -223,23 +223,23 @@ namespace VKalkulator.Views
                 // are not reused. Example: Ids 1, 2 and 5 give 6. With no items the Id stays 1.
                 if (viewModel.Items.Count != 0)
                 {
-                    int number = 0;
+                    int highestId = 0;
                     foreach (Item item in viewModel.Items)
                     {
-                        if (item.Id > number)
-                            number = item.Id;
+                        if (item.Id > highestId)
+                            highestId = item.Id;
                     }
-                    dummyitem.Id = number + 1;
-                    dummyitem.Füllung = viewModel.Item.Füllung;
-                    dummyitem.Distanz = viewModel.Item.Distanz;
-                    dummyitem.Ergebnis = viewModel.Item.Ergebnis;
-                    dummyitem.Datum = formatteDatetimeWithoutSeconds;
-                    dummyitem.DatumOhneUhrzeit = formatteDatetimeOnlyDate;
+                    newItem.Id = highestId + 1;
+                    newItem.Füllung = viewModel.Item.Füllung;
+                    newItem.Distanz = viewModel.Item.Distanz;
+                    newItem.Ergebnis = viewModel.Item.Ergebnis;
+                    newItem.Datum = formatteDatetimeWithoutSeconds;
+                    newItem.DatumOhneUhrzeit = formatteDatetimeOnlyDate;
                 }
 
                 // The page does not add to Items directly; the entry is handed over through the
                 // "AddItem" message.
-                MessagingCenter.Send(this, "AddItem", dummyitem);
+                MessagingCenter.Send(this, "AddItem", newItem);
 
                 ShowMessage(Saved);
                 ClearEingabeEntrys();
@@ -293,12 +293,12 @@ namespace VKalkulator.Views
         public void DeleteItem(object sender, Xamarin.Forms.ItemTappedEventArgs args)
         {
             // A tapped item that is not an Item is ignored, and nothing is sent.
-            var test = args.Item as Item;
-            if (test == null)
+            var item = args.Item as Item;
+            if (item == null)
             {
                 return;
             }
-            MessagingCenter.Send(this, "DeleteItem", test);
+            MessagingCenter.Send(this, "DeleteItem", item);
 
             ItemsListView.SelectedItem = null;
             ShowMessage(Deleted);

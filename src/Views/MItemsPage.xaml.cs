@@ -109,37 +109,37 @@ namespace VKalkulator.Views
             {
                 allowed = false;
                 ShowMessage(BothFieldsEmpty);
-            } else if(Double.TryParse(viewModel.MItem.Menge, out double rslt) == false)
+            } else if(Double.TryParse(viewModel.MItem.Menge, out double amount) == false)
             {
                 allowed = false;
                 ShowMessage(EntryEmtpyTankCapacity);
 
-            } else if(Double.TryParse(viewModel.MItem.Verhältnis, out double rslt2) == false)
+            } else if(Double.TryParse(viewModel.MItem.Verhältnis, out double ratio) == false)
             {
                 allowed = false;
                 ShowMessage(EntryEmptyRatio);
 
-            } else if(rslt==0 || rslt2==0)
+            } else if(amount==0 || ratio==0)
             {
                 allowed = false;
                 ShowMessage(ValueZero);
             }
-            else if (rslt > 1000)
+            else if (amount > 1000)
             {
                 allowed = false;
                 ShowMessage(ErrorMaximumCapacity);
             }
-            else if (rslt2 >= 100)
+            else if (ratio >= 100)
             {
                 allowed = false;
                 ShowMessage(ErrorMaximumRatio);
             }
-            else if (rslt < 0)
+            else if (amount < 0)
             {
                 allowed = false;
                 ShowMessage(ErrorNegativeCapacity);
             }
-            else if (rslt2 < 0)
+            else if (ratio < 0)
             {
                 allowed = false;
                 ShowMessage(ErrorNegativeRatio);
@@ -150,13 +150,13 @@ namespace VKalkulator.Views
 
         public void Save_Clicked(object sender, EventArgs e)
         {
-            bool checker = IsSaveAllowed();
-            DateTime time = DateTime.Now;
+            bool isSaveAllowed = IsSaveAllowed();
+            DateTime now = DateTime.Now;
             // Day has two digits and month has none, e.g. "05.3.…". The invariant culture keeps
             // this layout the same on every device locale.
-            string format = time.ToString("dd.M.yyyy HH:mm", CultureInfo.InvariantCulture);
+            string formatteDatetimeWithoutSeconds = now.ToString("dd.M.yyyy HH:mm", CultureInfo.InvariantCulture);
 
-            if (checker == true)
+            if (isSaveAllowed == true)
             {
                 MItem item = new MItem()
                 {
@@ -164,7 +164,7 @@ namespace VKalkulator.Views
                     Menge = viewModel.MItem.Menge,
                     Verhältnis = viewModel.MItem.Verhältnis,
                     MErgebnis = viewModel.MItem.MErgebnis,
-                    Datum = format,
+                    Datum = formatteDatetimeWithoutSeconds,
                     Milliliter = viewModel.MItem.Milliliter
                 };
 
@@ -172,18 +172,18 @@ namespace VKalkulator.Views
                 // deletions (Ids 1 and 4 → 5). With an empty list the Id stays 1.
                 if (viewModel.MItems.Count != 0)
                 {
-                    int temp = 0;
+                    int highestId = 0;
                     foreach (MItem i in viewModel.MItems)
                     {
-                        if (i.Id > temp)
-                            temp = i.Id;
+                        if (i.Id > highestId)
+                            highestId = i.Id;
                     }
 
-                    item.Id = temp + 1;
+                    item.Id = highestId + 1;
                     item.Menge = viewModel.MItem.Menge;
                     item.Verhältnis = viewModel.MItem.Verhältnis;
                     item.MErgebnis = viewModel.MItem.MErgebnis;
-                    item.Datum = format;
+                    item.Datum = formatteDatetimeWithoutSeconds;
                     item.Milliliter = viewModel.MItem.Milliliter;
                 }
 
