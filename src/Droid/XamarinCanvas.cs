@@ -56,9 +56,8 @@ namespace VKalkulator.Droid
                 // before reaching the canvas.
                 var rect = e.DrawingArea();
 
-                if (e is LineElement)
+                if (e is LineElement line)
                 {
-                    var line = (LineElement)e;
                     var paint = new Paint(PaintFlags.AntiAlias);
                     paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                     paint.StrokeWidth = Resize(line.StrokeThickness);
@@ -68,9 +67,8 @@ namespace VKalkulator.Droid
                     // width or height draws the line up or to the left.
                     canvas.DrawLine(Resize(rect.X), Resize(rect.Y), Resize(rect.Width + rect.X), Resize(rect.Height + rect.Y), paint);                    
                 }
-                else if (e is ArcElement)
+                else if (e is ArcElement arc)
                 {
-                    var arc = (ArcElement)e;
                     switch (arc.CanvasDrawMode)
                     {
                         case CanvasDrawMode.Stroke:
@@ -103,9 +101,8 @@ namespace VKalkulator.Droid
                             break;
                     }
                 }
-                else if (e is CircleElement)
+                else if (e is CircleElement circle)
                 {
-                    var circle = (CircleElement)e;
                     // The larger side sets the radius, so a non-square area gives a circle that
                     // overflows the shorter side.
                     var radius = Resize((rect.Width > rect.Height ? rect.Width : rect.Height) / 2);
@@ -145,10 +142,8 @@ namespace VKalkulator.Droid
                             break;
                     }
                 }
-                else if (e is TextElement)
+                else if (e is TextElement textElement)
                 {
-                    var textElement = (TextElement)e;
-
                     // The x anchor depends on alignment, because Paint.TextAlign positions the
                     // text relative to this point. Any other value falls back to the left edge.
                     float loc = 0;
@@ -179,9 +174,8 @@ namespace VKalkulator.Droid
                     // area's Y.
                     canvas.DrawText(text, Resize(loc), Resize(rect.Y), textPaint);
                 }
-                else if (e is RectangleElement)
+                else if (e is RectangleElement rectangle)
                 {
-                    var rectangle = (RectangleElement)e;
                     var drawRect = new RectF(Resize(rect.Left), Resize(rect.Top), Resize(rect.Right), Resize(rect.Bottom));
                     var br = Resize(rectangle.BorderRadius);
                     var paint = new Paint();

@@ -15,7 +15,7 @@ namespace VKalkulator
             // Element is null when the renderer is being detached, so there is nothing to wrap.
             if (Element == null) return;
             SetNativeControl(new XamarinCanvas(this.Resources.DisplayMetrics.Density, base.Context) { XamarinCanvasView = (XamarinCanvasView)Element });
-            ((XamarinCanvasView)this.Element).RedrawCalled += new XamarinCanvasView.RedrawCalledHandler(Element_RedrawCalled);
+            ((XamarinCanvasView)this.Element).RedrawCalled += Element_RedrawCalled;
         }
         void Element_RedrawCalled()
         {

@@ -90,7 +90,7 @@ namespace VKalkulator.Views
         {
             var canvas = (BarDiagramView)bindable;
             if (oldValue != null) ((ObservableCollection<BarDiagramData>)oldValue).CollectionChanged -= canvas.BarDiagramView_CollectionChanged;
-            ((BarDiagramView)bindable).Draw();
+            canvas.Draw();
             ((ObservableCollection<BarDiagramData>)newValue).CollectionChanged += canvas.BarDiagramView_CollectionChanged;
         }
 
