@@ -149,8 +149,7 @@ namespace VKalkulator.Droid
 
         public string GetPersonalAppFolder()
         {
-            var appData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
-            return appData;
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
 
         }
 

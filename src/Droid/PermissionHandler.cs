@@ -40,9 +40,8 @@ namespace VKalkulator.Droid
         {
             Action falseAction = () =>
             {
-                var builder = new Android.App.AlertDialog.Builder(CurrentActivity);
                 Android.App.AlertDialog dialog;
-                using (Android.App.AlertDialog.Builder dialogBuilder = builder)
+                using (var dialogBuilder = new Android.App.AlertDialog.Builder(CurrentActivity))
                 {
                     dialogBuilder.SetTitle("Zugriffsrechte");
                     dialogBuilder.SetMessage(falseMessage);
@@ -115,8 +114,7 @@ namespace VKalkulator.Droid
 
         public async Task<bool> CheckExternalStoragePermissionAsync()
         {
-            var result = await CheckPermissionAsync(Manifest.Permission.WriteExternalStorage, MY_PERMISSIONS_REQUEST_WRITE_EXTERNAL_STORAGE, CurrentActivity);
-            return result;
+            return await CheckPermissionAsync(Manifest.Permission.WriteExternalStorage, MY_PERMISSIONS_REQUEST_WRITE_EXTERNAL_STORAGE, CurrentActivity);
         }
 
         private async Task<bool> CheckPermissionAsync(string permission, int requestCode, Activity activity)
@@ -150,8 +148,7 @@ namespace VKalkulator.Droid
                     activity.RequestPermissions(new String[] { permission }, requestCode);
                 }
 
-                var result = await tcsRequestPermissionResult.Task;
-                return result;
+                return await tcsRequestPermissionResult.Task;
             }
             else
             {

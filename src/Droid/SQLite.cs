@@ -15,8 +15,7 @@ namespace VKalkulator.Droid
         {
             var dbLocation = GetLocation(dbname);
 
-            var conn = new SQLiteConnection(dbLocation, true);
-            return conn;
+            return new SQLiteConnection(dbLocation, true);
         }
 
         public string GetLocation(string dbname = null)

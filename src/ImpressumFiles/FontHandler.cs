@@ -20,8 +20,7 @@ namespace VKalkulator.ImpressumFiles
             var sFontBase64 = Convert.ToBase64String(TalvoraHelper.GetService<IEmbeddedResourceHandler>().LoadFontFileFromConfig().ToByteArray());
             // The family name TalvoraFont must match in both rules, or the body falls back to the
             // default font.
-            var sStyle = "@font-face {font-family: TalvoraFont;src: url(data:font/ttf;base64," + sFontBase64 + ") format('truetype');}body{font-family: TalvoraFont;}";
-            return sStyle;
+            return "@font-face {font-family: TalvoraFont;src: url(data:font/ttf;base64," + sFontBase64 + ") format('truetype');}body{font-family: TalvoraFont;}";
         }
     }
 }

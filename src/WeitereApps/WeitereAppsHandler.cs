@@ -124,10 +124,7 @@ namespace VKalkulator.WeitereApps
         /// <returns></returns>
         private List<WeitereApp> LoadWeitereAppsFromDb()
         {
-            var appAccess = TalvoraHelper.GetService<IWeitereAppAccess>();
-
-            var weitereApps = appAccess.GetWeitereApps();
-            return weitereApps;
+            return TalvoraHelper.GetService<IWeitereAppAccess>().GetWeitereApps();
         }
 
         /// <summary>
@@ -159,8 +156,7 @@ namespace VKalkulator.WeitereApps
             // reads as "keep database data".
             if (weitereAppsResult != null)
             {
-                var weitereApps = weitereAppsResult.Themen.Select(a => this.GetWeitereApp(a)).ToList();
-                return weitereApps;
+                return weitereAppsResult.Themen.Select(a => this.GetWeitereApp(a)).ToList();
             }
 
             // return an empty list
