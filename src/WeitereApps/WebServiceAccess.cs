@@ -63,15 +63,11 @@ namespace VKalkulator.WeitereApps
             }
 
             var webServiceResult = new WebServiceThemenDeviceResult();
-            var decodedA = xThemes.Select(themaNode =>
-            {
-                // A record has the form "id|title|link|icon|area"; all fields except the id are
-                // base64.
-                var parts = themaNode.Value.Split('|');
-                return parts;
-            });
+            // A record has the form "id|title|link|icon|area"; all fields except the id are
+            // base64.
+            var splittedStrings = xThemes.Select(themaNode => themaNode.Value.Split('|'));
 
-            foreach (var splittedString in decodedA)
+            foreach (var splittedString in splittedStrings)
             {
                 // Fewer than 5 fields throws away the whole result rather than skipping one
                 // record. Extra fields are ignored.
