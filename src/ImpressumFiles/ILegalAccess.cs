@@ -9,6 +9,6 @@ namespace VKalkulator.ImpressumFiles
         Legal GetDatenschutz();
         Legal GetImpressum();
         Legal GetAgb();
-        void SaveLegal(List<Legal> apps);
+        void SaveLegal(List<Legal> legalTexts);
     }
 }

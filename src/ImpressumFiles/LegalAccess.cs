@@ -99,13 +99,13 @@ namespace VKalkulator.ImpressumFiles
         /// <summary>
         /// saves the legal information (AGB, impressum, datenschutz) from a webservice into the database
         /// </summary>
-        /// <param name="apps">legal information</param>
-        public void SaveLegal(List<Legal> apps)
+        /// <param name="legalTexts">legal information</param>
+        public void SaveLegal(List<Legal> legalTexts)
         {
             // Deleting first replaces the whole set, so records missing from the new list are
             // removed. An empty list leaves the table empty.
             GetDatabase().DeleteAll<Legal>();
-            GetDatabase().InsertAll(apps);
+            GetDatabase().InsertAll(legalTexts);
         }
     }
 }
